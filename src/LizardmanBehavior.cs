@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no behaviour yet; both methods are empty.
+/// </summary>
+public class LizardmanBehavior : MonoBehaviour {
+
+	private void Start () {
+		
+	}
+
+	private void Update () {
+		
+	}
+
+}
