@@ -134,7 +134,7 @@ public class CharaDB : MonoBehaviour {
 		monsterdatabase.Add(new Monster(13, "Treant", 0,
 			3770, 0.75f, Monster.size.Midium, 44f, 3.4f, 40960, 3770, 1.3f));
 		
-		// set enemy database - [id, name, stage, HP, speed, offsetY, gold]
+		// set enemy database - [id, name, stage, HP, ATK, seconds between attacks, gold]
 		enemydatabase.Add(new Enemy(0, "none", 1,
 			1, 1, 1f, 1));
 		// 02_Earth_Slayer
@@ -872,15 +872,15 @@ public class CharaDB : MonoBehaviour {
 		
 		boostUnlockGem[i] = boostUnlockGemFact[i] * lv;
 		gameManager.GetGem(-boostUnlockGem[i]);
-		SetBoostUnlockGem();
 		UnlockManager unlockManagerScript =	gameObject.GetComponent<UnlockManager>();
 		unlockManagerScript.UnlockBoost(id, lv);
 
-		// The boost is applied at the new level before the state is raised. SetBoostUnlockGem
-		// above ran before the increment, so the gem price shown is still the price of this
-		// purchase until it is refreshed.
+		// The boost is applied at the new level before the state is raised; the gem prices are
+		// refreshed after it, so the price shown is the next purchase's.
 		SetBoostValue(id, lv);
 		boostUnlockState[i]++;
+		PlayerPrefs.SetInt(boostPrefString[i], boostUnlockState[i]);
+		SetBoostUnlockGem();
 
 		uiManager.CheckRequiredGemBoostPanel();
 		DarkTonic.MasterAudio.MasterAudio.PlaySound("Key_InsertMetalGate");
@@ -1182,7 +1182,8 @@ public class CharaDB : MonoBehaviour {
 			speed = 0;
 			oY = 9999f;
 			// The chest has three times the HP of a normal enemy at this stage and pays twenty
-			// times its gold. Its speed is zero, so it does not move.
+			// times its gold. Its ATK is zero and 9999 s pass between its attacks, so it never
+			// strikes.
 			gold = (long)formulaGold * 20;
 			type = -1;	// treasur chest
 			

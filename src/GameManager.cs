@@ -334,6 +334,7 @@ public class GameManager : MonoBehaviour {
         totalenemieskilled = 0;
         totalbosseskilled = 0;
         InitialBoostSetUp();
+        CheckAutoSummonTimer();
     }
 
     //Formulas Not used currently
@@ -401,7 +402,7 @@ public class GameManager : MonoBehaviour {
     private void Update () {
 		
         if (onGoing) {
-            if (summoning) {
+            if (summoning || autoSummonFlag) {
                 if (speedSpellFlag == false) {
                     summonTimer += Time.deltaTime;
                     if (summonTimer >= requiredCastTime) {
@@ -420,6 +421,16 @@ public class GameManager : MonoBehaviour {
                         uiManager.AutoSummonCircleSummoned();
                         MasterAudio.PlaySound("Mystical_EnergyGlow3");
                     }
+                }
+            }
+
+            // Auto-summon time runs down while it summons, and is kept so a restart resumes it.
+            if (autoSummonFlag) {
+                autoSummonTimer -= Time.deltaTime;
+                SaveAutoSummonTimer();
+                if (autoSummonTimer <= 0) {
+                    autoSummonFlag = false;
+                    EndAutoSummon();
                 }
             }
 
@@ -587,7 +598,7 @@ public class GameManager : MonoBehaviour {
         monsterObject = Instantiate(characterPrefabs[monsterID], position, Quaternion.identity) as GameObject;
         monsStat = monsterObject.GetComponent<MonsterStatus>();
 
-        monsStat.CharacterBuild(monsterID);
+        monsStat.CharacterBuild(monsterID, false);
         monsStat.positionID = positionID;
         string uniqueName = monsStat.uniqueName;
 
@@ -952,8 +963,8 @@ public class GameManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Walks the monster list from newest to oldest and stops at the first monster not yet
-    /// enchanted. It stops at index -1 if every monster is enchanted.
+    /// Walks the monster list from newest to oldest and enchants the first monster not yet
+    /// enchanted. It stops at index -1, enchanting nobody, if every monster is enchanted.
     /// </summary>
     public void PlayerSkillEnchant(int value)
     {
@@ -963,6 +974,8 @@ public class GameManager : MonoBehaviour {
         {
             if (!monsterList[count].monsStatus.isEnchant)
             {
+                monsterList[count].monsStatus.isEnchant = true;
+                monsterList[count].monsStatus.enchantedATK = value;
                 break;
             }
             else
@@ -981,7 +994,8 @@ public class GameManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Same newest-first scan as PlayerSkillEnchant, using isWarCried instead.
+    /// Same newest-first scan as PlayerSkillEnchant, using isWarCried instead; the value is added to
+    /// the monster's atk.
     /// </summary>
     public void PlayerSkillWarCry(int value)
     {
@@ -991,6 +1005,8 @@ public class GameManager : MonoBehaviour {
         {
             if (!monsterList[count].monsStatus.isWarCried)
             {
+                monsterList[count].monsStatus.isWarCried = true;
+                monsterList[count].monsStatus.atk += value;
                 break;
             }
             else

@@ -24,6 +24,7 @@ public class GoblinBehavior : MonoBehaviour {
 	private void Start () {
 
 		monsterStatus = this.gameObject.GetComponent<MonsterStatus>();
+		monsterStatus.gameManager.goblinList.Add(monsterStatus.uniqueName);
 
 		// Five percent of base attack, added once per other goblin; integer division, so an atk of
 		// 250 gives 12 and an atk below 20 gives 0.

@@ -200,9 +200,8 @@ public class MonsterStatus : MonoBehaviour {
 
 		isDisappearing = true;
 		MasterAudio.PlaySound("Menu_Backup02");
-		// Always removes the first list entry, not necessarily this monster, so monsters are
-		// assumed to leave in the order they were added.
-		gameManager.monsterList.RemoveAt(0);
+		// Removes this monster's own entry; species monsters stay longer than the others.
+		gameManager.monsterList.RemoveAll(monster => monster.monsStatus == this);
 		gameManager.monsterPosList[positionID].isActive = false;
 		this.gameObject.transform.DOScaleY(1.5f, 0.5f);
 		// Destroyed after 0.6 s, once the 0.5 s stretch tween has finished.

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Plain data holder for a skill's level, value and timing.
 /// </summary>
-public class Skill {
+public class SummonerSkill {
 
 	public int skillID;
 
@@ -16,7 +16,7 @@ public class Skill {
 	public float coolDown;
 
 
-	public Skill (int id, string name, int lv, int value, float dur, float cool) {
+	public SummonerSkill (int id, string name, int lv, int value, float dur, float cool) {
 
 		skillID = id;
 		skillNamge = name;

@@ -1,0 +1,58 @@
+using UnityEngine;
+using Xunit;
+
+public class SaveTests : Play {
+
+	[Fact]
+	public void ProgressComesBackAtTheNextStartAndReincarnationResetsLevels () {
+		PlayerPrefs.SetString("Gold", "300000");
+		PlayerPrefs.SetInt("Gem", 10);
+		Launch();
+		Click("SummonerHP");
+		Click("HeroUnlock1");
+		Click("HeroUp1");
+		Click("SkillUnlock1");
+		Click("GrimoireUnlock2");
+		Click("GrimoireATK");
+		Click("Boost1");
+		Game.enemyList[0].charaHP = 1;
+		Game.PlayerAttackCalculation(10, -1f, 1);
+		long gold = Game.gold;
+		Launch();
+		Assert.Equal(Game.FormatNumber(gold), TextOf("GoldText"));
+		Assert.Equal("7", TextOf("GemText"));
+		Assert.Equal("Stage 1 - Wave 2", TextOf("StageText"));
+		Assert.Equal("31 / 31", TextOf("HPText"));
+		Assert.Equal("Lv.2  Healer 2  330 G", TextOf("HeroRow1"));
+		Assert.True(Find("Healer").activeSelf);
+		Assert.True(Find("Skill1").activeSelf);
+		Assert.True(Find("MonsterATK2").activeSelf);
+		Assert.Equal("Lv.1", TextOf("Boost1LV"));
+		Assert.Equal((long)(21 * 1.2f), DB.grimoireATK);
+		Click("Reincarnation");
+		Launch();
+		Assert.Equal("20 / 20", TextOf("HPText"));
+		Assert.Equal("Lv.1  Healer 1  150 G", TextOf("HeroRow1"));
+		Assert.True(Find("MonsterATK2").activeSelf);
+	}
+
+	[Fact]
+	public void TheTotalsAreSavedAtGameOver () {
+		PlayerPrefs.SetInt("STAGE", 4);
+		PlayerPrefs.SetInt("WAVE", 9);
+		PlayerPrefs.SetInt("TOTALENEMY", 5);
+		Launch();
+		SummonUntil("Imp");
+		Game.PlayerAttackCalculation(1000000000L, -1f, 1);
+		Game.PlayerAttackCalculation(1000000000L, -1f, 1);
+		long gold = Game.gold;
+		Wait(1f);
+		Game.EnemyAttackCalculation(1000, 100f, 1);
+		Assert.Equal(7, PlayerPrefs.GetInt("TOTALENEMY"));
+		Assert.Equal(1, PlayerPrefs.GetInt("TOTALBOSS"));
+		Assert.Equal(gold.ToString(), PlayerPrefs.GetString("TOTALGOLD"));
+		Assert.True(PlayerPrefs.GetInt("TOTALSUMMON") >= 1);
+		Assert.True(PlayerPrefs.GetFloat("PLAYTIME") > 1f);
+	}
+
+}
