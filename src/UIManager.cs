@@ -84,10 +84,6 @@ public class UIManager : MonoBehaviour {
 		DisplayGrimoireStatus(charaDB.grimoireLV, charaDB.grimoireATK, charaDB.grimoireRequiredGold);
 
 		charaDB.SetBoostUnlockGem();
-
-		CheckRequiredGoldSummonerPanel();
-		CheckRequiredGoldSpellPanel();
-		CheckRequiredGoldGrimoirePanel();
 		CheckRequiredGemBoostPanel();
 
 	}

@@ -68,6 +68,7 @@ public class BattleTests : Play {
 		PlayerPrefs.SetInt("WAVE", 9);
 		Launch();
 		Game.PlayerAttackCalculation(1000000, -1, 1);
+		Assert.Contains(Texts(), each => each.StartsWith("+"));
 		Assert.Equal("Stage 2 - Wave 10", TextOf("StageText"));
 		Assert.Equal(2120, Game.enemyList[0].charaHP);
 		Wait(4.2f);
@@ -108,10 +109,7 @@ public class BattleTests : Play {
 
 	[Fact]
 	public void ContinueCantBePressedWithoutItsGold () {
-		PlayerPrefs.SetInt("STAGE", 4);
-		PlayerPrefs.SetInt("WAVE", 10);
-		Launch();
-		Click("Boss");
+		EnterBossWave(4);
 		Wait(30f);
 		Assert.Equal("Continue can't be pressed: not affordable or not ready.", Click("Continue"));
 		Assert.Empty(Game.summonerList);
@@ -121,10 +119,7 @@ public class BattleTests : Play {
 	public void TheKnightsDefBlocksAndABlindedBossMisses () {
 		PlayerPrefs.SetInt("HERO1", 1);
 		PlayerPrefs.SetInt("HERO2", 1);
-		PlayerPrefs.SetInt("STAGE", 4);
-		PlayerPrefs.SetInt("WAVE", 10);
-		Launch();
-		Click("Boss");
+		EnterBossWave(4);
 		Wait(4.2f);
 		Assert.Equal(1, Game.knightDEF);
 		Assert.InRange(Game.summonerCurrentHP, 17, 18);
@@ -139,10 +134,7 @@ public class BattleTests : Play {
 
 	[Fact]
 	public void CharmCurseAndStunChangeTheEnemysAttacks () {
-		PlayerPrefs.SetInt("STAGE", 4);
-		PlayerPrefs.SetInt("WAVE", 10);
-		Launch();
-		Click("Boss");
+		EnterBossWave(4);
 		Game.PlayerSkillCharm(50);
 		Game.PlayerSkillCurse(100);
 		Game.PlayerSkillStun(5f);

@@ -22,6 +22,15 @@ public abstract class Play {
 		Commands.Load("Main");
 	}
 
+	// Starts on wave 9 of that stage with the boss button, as after a death on wave 10, and
+	// presses it.
+	protected static void EnterBossWave (int stage) {
+		PlayerPrefs.SetInt("STAGE", stage);
+		PlayerPrefs.SetInt("WAVE", 10);
+		Launch();
+		Click("Boss");
+	}
+
 	protected static string Click (string name) {
 		return Commands.Click(name);
 	}

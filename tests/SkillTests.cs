@@ -19,11 +19,12 @@ public class SkillTests : Play {
 
 	[Fact]
 	public void ASkillWaitsForItsCooldownAndAtkBoostEndsAfterItsDuration () {
-		PlayerPrefs.SetString("Gold", "1000");
+		PlayerPrefs.SetString("Gold", "101000");
 		Launch();
 		Sturdy();
 		Click("SkillUnlock1");
-		Assert.True(Find("SkillUp1").activeSelf);
+		Click("SkillUp1");
+		Assert.Equal("Lv.2  ATK Boost  100.00 K G", TextOf("SkillRow1"));
 		Assert.Equal("Skill1 can't be pressed: not affordable or not ready.", Click("Skill1"));
 		Assert.Equal("20", TextOf("Skill1Timer"));
 		Wait(20f);

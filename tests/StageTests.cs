@@ -3,16 +3,9 @@ using Xunit;
 
 public class StageTests : Play {
 
-	static void EnterFinalBoss (int stage) {
-		PlayerPrefs.SetInt("STAGE", stage);
-		PlayerPrefs.SetInt("WAVE", 10);
-		Launch();
-		Click("Boss");
-	}
-
 	[Fact]
 	public void TheFinalBossSummonsTheMidBossWhoseDefeatOpensTheNextStage () {
-		EnterFinalBoss(5);
+		EnterBossWave(5);
 		Assert.Equal("Summon can't be pressed: guarded.", Click("Summon"));
 		Assert.Contains(Engine.Objects(), each => each.name == "FinalBoss(Clone)");
 		Wait(6.5f);
@@ -27,7 +20,7 @@ public class StageTests : Play {
 
 	[Fact]
 	public void TheEvilEggComesWithItsFollowersAndTakesThemAlong () {
-		EnterFinalBoss(15);
+		EnterBossWave(15);
 		Wait(6.5f);
 		Assert.StartsWith("EvelEgg", Game.enemyList[0].charaName);
 		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Followers").Length);
@@ -39,7 +32,7 @@ public class StageTests : Play {
 
 	[Fact]
 	public void TheHundredthStagePlaysTheEndingFirst () {
-		EnterFinalBoss(100);
+		EnterBossWave(100);
 		Wait(6.5f);
 		Assert.StartsWith("Shadow", Game.enemyList[0].charaName);
 		Game.enemyList[0].charaHP = 1;

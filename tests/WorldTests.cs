@@ -156,10 +156,7 @@ public class WorldTests : Play {
 
 	[Fact]
 	public void RetryLoadsMainAnewAndTitleAnEmptyScene () {
-		PlayerPrefs.SetInt("STAGE", 4);
-		PlayerPrefs.SetInt("WAVE", 10);
-		Launch();
-		Click("Boss");
+		EnterBossWave(4);
 		Wait(30f);
 		GameManager before = Game;
 		Click("Retry");

@@ -35,8 +35,6 @@ namespace UnityEngine {
 		// A trigger that was set reads true.
 		public bool GetBool (string name) => parameters.TryGetValue(name, out object value) && value is bool set && set;
 
-		public int GetInteger (string name) => parameters.TryGetValue(name, out object value) && value is int set ? set : 0;
-
 		internal override Component Copy () {
 			Animator copy = (Animator)base.Copy();
 			copy.parameters = new Dictionary<string, object>(parameters);

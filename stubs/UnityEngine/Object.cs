@@ -9,9 +9,6 @@ namespace UnityEngine {
 
 		// Copies the original with its children and components, as the engine copies a prefab.
 		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object {
-			if (original is Component component) {
-				return Engine.Clone(component.gameObject, position).GetComponent<T>();
-			}
 			return Engine.Clone(original as GameObject, position) as T;
 		}
 

@@ -12,10 +12,7 @@ namespace UnityEngine {
 		internal Transform parentTransform;
 		internal readonly List<Transform> children = new List<Transform>();
 
-		public Transform parent {
-			get => parentTransform;
-			set => SetParent(value);
-		}
+		public Transform parent => parentTransform;
 
 		public Vector3 position {
 			get => parentTransform == null ? localPosition : parentTransform.position + localPosition;

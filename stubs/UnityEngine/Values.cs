@@ -22,8 +22,6 @@ namespace UnityEngine {
 
 		public static Vector3 operator * (Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 
-		public override string ToString () => "(" + x + ", " + y + ", " + z + ")";
-
 	}
 
 	public struct Quaternion {
@@ -52,8 +50,6 @@ namespace UnityEngine {
 		internal static Color Lerp (Color from, Color to, float t) {
 			return new Color(from.r + (to.r - from.r) * t, from.g + (to.g - from.g) * t, from.b + (to.b - from.b) * t, from.a + (to.a - from.a) * t);
 		}
-
-		public override string ToString () => "RGBA(" + r.ToString("0.000") + ", " + g.ToString("0.000") + ", " + b.ToString("0.000") + ", " + a.ToString("0.000") + ")";
 
 	}
 
