@@ -38,6 +38,7 @@ namespace UnityEngine {
 			destroys.Clear();
 			DOTween.Clear();
 			requestedScene = null;
+			now = 0f;
 			loading = true;
 			try {
 				build();
