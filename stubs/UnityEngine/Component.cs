@@ -23,20 +23,9 @@ namespace UnityEngine {
 
 	public class Behaviour : Component {
 
-		bool isEnabled = true;
+		public bool enabled = true;
 
-		public bool enabled {
-			get => isEnabled;
-			set {
-				bool was = isEnabled;
-				isEnabled = value;
-				if (!was && value && this is MonoBehaviour behaviour && gameObject.activeInHierarchy && Engine.Running(gameObject)) {
-					Engine.Wake(behaviour);
-				}
-			}
-		}
-
-		public bool isActiveAndEnabled => isEnabled && !destroyed && gameObject.activeInHierarchy;
+		public bool isActiveAndEnabled => enabled && !destroyed && gameObject.activeInHierarchy;
 
 	}
 

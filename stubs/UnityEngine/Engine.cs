@@ -186,14 +186,6 @@ namespace UnityEngine {
 					object value = field.GetValue(component);
 					if (value is Object obj && copies.TryGetValue(obj, out Object copied)) {
 						field.SetValue(component, copied);
-					} else if (value is Object[] array && array.Any(each => each != null && copies.ContainsKey(each))) {
-						Object[] copiedArray = (Object[])array.Clone();
-						for (int i = 0; i < copiedArray.Length; i++) {
-							if (copiedArray[i] != null && copies.TryGetValue(copiedArray[i], out Object element)) {
-								copiedArray[i] = element;
-							}
-						}
-						field.SetValue(component, copiedArray);
 					}
 				}
 			}

@@ -52,9 +52,6 @@ namespace UnityEngine {
 			T component = new T();
 			component.gameObject = this;
 			components.Add(component);
-			if (component is MonoBehaviour behaviour && activeInHierarchy && Engine.Running(this)) {
-				Engine.Wake(behaviour);
-			}
 			return component;
 		}
 
