@@ -516,13 +516,11 @@ public class CharaDB : MonoBehaviour {
 			grimoireLV = 1;
 			PlayerPrefs.SetInt("GRIMOIRE", 1);
 		}
-		// SetGrimoireATK reads boostLevelupGold and boostGrimoireATK, so it has to run after the
-		// boost loop above.
-		SetGrimoireATK();
 
 		for( int j = 1; j <= 13; j++) {
 			monsterdatabase[j].charaLV = GameInformation.LoadMonsterStatus(j, "ATK");
 			if(monsterdatabase[j].charaLV >= 1) {
+				SetMonsterATK(j, monsterdatabase[j].charaLV);
 				grimUnlockState++;
 			}
 		}
@@ -531,9 +529,14 @@ public class CharaDB : MonoBehaviour {
 		// count is set to 1.
 		if(monsterdatabase[1].charaLV == 0) {
 			monsterdatabase[1].charaLV = 1;
+			SetMonsterATK(1, 1);
 			GameInformation.SaveMonsterStatus(1, "ATK", 1);
 			grimUnlockState = 1;
 		}
+		
+		// SetGrimoireATK reads boostLevelupGold and boostGrimoireATK, so it has to run after the
+		// boost loop above, and after SetMonsterATK, so the ATK shown at load is the grimoire's.
+		SetGrimoireATK();
 		
 	}
 
@@ -824,8 +827,7 @@ public class CharaDB : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Unlocking only raises the level and saves it. charaATK and the upgrade cost shown are
-	/// whatever was already stored for this monster.
+	/// Unlocking raises the level, sets charaATK and the upgrade cost for it, and saves it.
 	/// </summary>
 	public void GrimoireUnlock(int id) {
 		
@@ -837,6 +839,7 @@ public class CharaDB : MonoBehaviour {
 		monsterdatabase[id].charaLV++;
 		int newLV = monsterdatabase[id].charaLV;
 
+		SetMonsterATK(id, newLV);
 		GameInformation.SaveMonsterStatus(id, "ATK", newLV);
 		
 		grimUnlockState++;
@@ -907,6 +910,7 @@ public class CharaDB : MonoBehaviour {
 					int index = i - 1;
 					if(herodatabase[i].heroLV >= 1) {
 						SetHeroStatus(i, herodatabase[i].heroLV);
+						gameManager.HeroStatusSetting(i);
 						uiManager.DisplayHeroStatus(index, herodatabase[i].heroLV, herodatabase[i].heroValue, heroRequiredGold[index]);
 					}
 				}
@@ -1034,8 +1038,8 @@ public class CharaDB : MonoBehaviour {
 	
 	/// <summary>
 	/// Only saved values are reset. The level fields in memory are left as they are until
-	/// SetSummonerStatus reloads them. Only heroes 1 to 5 and monsters 1 to 6 are covered, and
-	/// locked ones stay locked because only levels of 1 or more are rewritten.
+	/// SetSummonerStatus reloads them. Every hero and monster is covered, and locked ones stay
+	/// locked because only levels of 1 or more are rewritten.
 	/// </summary>
 	public void ResetToReincarnation() {
 	
@@ -1043,7 +1047,7 @@ public class CharaDB : MonoBehaviour {
 		GameInformation.SaveSummonerLV("HP", 1);
 		GameInformation.SaveSummonerLV("MP", 1);
 		
-		for(int i = 1; i <= 5; i++) {
+		for(int i = 1; i <= 6; i++) {
 			string key = "HERO" + i.ToString();
 			int value  = PlayerPrefs.GetInt(key);
 			if(value >= 1) {
@@ -1051,7 +1055,7 @@ public class CharaDB : MonoBehaviour {
 			}
 		}
 		
-		for( int j = 1; j <= 6; j++) {
+		for( int j = 1; j <= 13; j++) {
 			if(GameInformation.LoadMonsterStatus(j, "ATK") >= 1) {
 				GameInformation.SaveMonsterStatus(j, "ATK", 1);
 			}

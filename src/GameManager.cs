@@ -287,6 +287,7 @@ public class GameManager : MonoBehaviour {
 
         InitializeGM();
         onGoing = true;
+        monsterParading = false;
 
         currentWave = 1;
         stageValue = PlayerPrefs.GetInt("STAGE");
@@ -731,6 +732,11 @@ public class GameManager : MonoBehaviour {
     /// </summary>
     public void PlayerAttackCalculation(long atk, float crit, int lv)
     {
+        // A hit that lands after its enemy has gone does nothing.
+        if (enemyList.Count == 0)
+        {
+            return;
+        }
         float attackValue = atk;
 
         if (atkBoostFlag)
@@ -1118,24 +1124,37 @@ public class GameManager : MonoBehaviour {
 
     /// <summary>
     /// Hero slot 1 is the healer and uses HealerBehavior. Slot 2 (the knight) gets no boost. Slots
-    /// 3–6 use HeroBehavior.
+    /// 3–6 use HeroBehavior. Only the heroes on the field are boosted, since a locked hero's Start
+    /// has not run.
     /// </summary>
     public void SummonerSkill6HeroBoostStart() {
         heroBoostTimer = 0;
         heroBoostFlag = true;
-        heroObj[1].GetComponent<HealerBehavior>().BoostStart();
-        heroObj[3].GetComponent<HeroBehavior>().BoostStart();
-        heroObj[4].GetComponent<HeroBehavior>().BoostStart();
-        heroObj[5].GetComponent<HeroBehavior>().BoostStart();
-        heroObj[6].GetComponent<HeroBehavior>().BoostStart();
+        if (heroObj[1].activeSelf)
+        {
+            heroObj[1].GetComponent<HealerBehavior>().BoostStart();
+        }
+        for (int i = 3; i <= 6; i++)
+        {
+            if (heroObj[i].activeSelf)
+            {
+                heroObj[i].GetComponent<HeroBehavior>().BoostStart();
+            }
+        }
     }
 
     private void SummonerSkill6HeroBoostEnd() {
-        heroObj[1].GetComponent<HealerBehavior>().BoostEnd();
-        heroObj[3].GetComponent<HeroBehavior>().BoostEnd();
-        heroObj[4].GetComponent<HeroBehavior>().BoostEnd();
-        heroObj[5].GetComponent<HeroBehavior>().BoostEnd();
-        heroObj[6].GetComponent<HeroBehavior>().BoostEnd();
+        if (heroObj[1].activeSelf)
+        {
+            heroObj[1].GetComponent<HealerBehavior>().BoostEnd();
+        }
+        for (int i = 3; i <= 6; i++)
+        {
+            if (heroObj[i].activeSelf)
+            {
+                heroObj[i].GetComponent<HeroBehavior>().BoostEnd();
+            }
+        }
     }
 
     private void SummonerPositionReset()

@@ -163,8 +163,8 @@ public class MechantBehavior : MonoBehaviour {
 
 	private void PresentSelect () {
 
-		// The gift cycles over five slots: gold, gold, gem, gold, gold. Values outside 0–4 give
-		// nothing but still advance.
+		// The gift cycles over five slots: gold, video gold, gem, video gem, auto-summon. Values
+		// outside 0–4 give nothing but still advance.
 		switch(presentType) {
 
 			case 0:
@@ -172,7 +172,7 @@ public class MechantBehavior : MonoBehaviour {
 			break;
 
 			case 1:
-			PresentGold();
+			PresentVideoGold();
 			break;
 
 			case 2:
@@ -180,11 +180,11 @@ public class MechantBehavior : MonoBehaviour {
 			break;
 
 			case 3:
-			PresentGold();
+			PresentVideoGem();
 			break;
 
 			case 4:
-			PresentGold();
+			PresentAutoSummon();
 			break;
 
 		}

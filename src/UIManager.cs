@@ -105,6 +105,7 @@ public class UIManager : MonoBehaviour {
 	public void DisplayGoldText (string text) {
 
 		goldText.text = text;
+		continueButton.interactable = gameManager.gold >= charaDB.TotalRequiredGold();
 
 		CheckRequiredGoldSummonerPanel();
 		CheckRequiredGoldSpellPanel();

@@ -13,7 +13,8 @@ public class BattleTests : Play {
 		Assert.Equal("20 / 20", TextOf("HPText"));
 		Assert.Single(GameObject.FindGameObjectsWithTag("Enemy"));
 		Assert.Equal("Lv.1  HP 20  50 G", TextOf("SummonerHPRow"));
-		Assert.Equal("Lv.1  Imp ATK 10  0 G", TextOf("MonsterRow1"));
+		Assert.Equal("Lv.1  Imp ATK 10  50 G", TextOf("MonsterRow1"));
+		Assert.False(Pressable("MonsterATK1"));
 		Assert.Equal("3 Gems", TextOf("Boost1Gem"));
 		Assert.True(Find("BGMManager").GetComponent<AudioSource>().isPlaying);
 	}
@@ -109,8 +110,11 @@ public class BattleTests : Play {
 
 	[Fact]
 	public void ContinueCantBePressedWithoutItsGold () {
+		PlayerPrefs.SetString("Gold", "4200");
 		EnterBossWave(4);
 		Wait(30f);
+		Click("GrimoireATK");
+		Click("SummonerHP");
 		Assert.Equal("Continue can't be pressed: not affordable or not ready.", Click("Continue"));
 		Assert.Empty(Game.summonerList);
 	}

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -13,7 +14,6 @@ public abstract class Play {
 	protected Play () {
 		PlayerPrefs.DeleteAll();
 		Time.timeScale = 1f;
-		GameManager.monsterParading = false;
 		Application.internetReachability = NetworkReachability.NotReachable;
 		Random.InitState(7);
 	}
@@ -37,6 +37,19 @@ public abstract class Play {
 
 	protected static void Wait (float seconds) {
 		Commands.Wait(seconds);
+	}
+
+	// What an action writes out, such as the engine's reports of exceptions.
+	protected static string Printed (System.Action action) {
+		TextWriter console = System.Console.Out;
+		StringWriter printed = new StringWriter();
+		System.Console.SetOut(printed);
+		try {
+			action();
+		} finally {
+			System.Console.SetOut(console);
+		}
+		return printed.ToString();
 	}
 
 	protected static GameManager Game => GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();

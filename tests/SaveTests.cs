@@ -7,9 +7,13 @@ public class SaveTests : Play {
 	public void ProgressComesBackAtTheNextStartAndReincarnationResetsLevels () {
 		PlayerPrefs.SetString("Gold", "300000");
 		PlayerPrefs.SetInt("Gem", 10);
+		for (int i = 1; i <= 5; i++) {
+			PlayerPrefs.SetInt("HERO" + i, 1);
+		}
+		PlayerPrefs.SetInt("HERO6", 2);
+		PlayerPrefs.SetInt("MONSTER13ATK", 2);
 		Launch();
 		Click("SummonerHP");
-		Click("HeroUnlock1");
 		Click("HeroUp1");
 		Click("SkillUnlock1");
 		Click("GrimoireUnlock2");
@@ -18,7 +22,9 @@ public class SaveTests : Play {
 		Game.enemyList[0].charaHP = 1;
 		Game.PlayerAttackCalculation(10, -1f, 1);
 		long gold = Game.gold;
+		string row = TextOf("MonsterRow2");
 		Launch();
+		Assert.Equal(row, TextOf("MonsterRow2"));
 		Assert.Equal(Game.FormatNumber(gold), TextOf("GoldText"));
 		Assert.Equal("7", TextOf("GemText"));
 		Assert.Equal("Stage 1 - Wave 2", TextOf("StageText"));
@@ -30,9 +36,10 @@ public class SaveTests : Play {
 		Assert.Equal("Lv.1", TextOf("Boost1LV"));
 		Assert.Equal((long)(21 * 1.2f), DB.grimoireATK);
 		Click("Reincarnation");
-		Launch();
 		Assert.Equal("20 / 20", TextOf("HPText"));
 		Assert.Equal("Lv.1  Healer 1  150 G", TextOf("HeroRow1"));
+		Assert.StartsWith("Lv.1  Assasin", TextOf("HeroRow6"));
+		Assert.StartsWith("Lv.1  Treant", TextOf("MonsterRow13"));
 		Assert.True(Find("MonsterATK2").activeSelf);
 	}
 

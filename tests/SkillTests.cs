@@ -13,6 +13,9 @@ public class SkillTests : Play {
 	static void UnlockSkills () {
 		for (int i = 1; i <= 6; i++) {
 			PlayerPrefs.SetInt("SummonerSKILL" + i, 1);
+		}
+		// The hunter, wizard and assasin stay locked.
+		for (int i = 1; i <= 3; i++) {
 			PlayerPrefs.SetInt("HERO" + i, 1);
 		}
 	}
@@ -65,14 +68,14 @@ public class SkillTests : Play {
 		Assert.True(Enumerable.Range(0, 20).Count(each => Hit(100, 0f) >= 190) >= 5);
 		MonsterStatus imp = SummonUntil("Imp");
 		Click("Skill5");
-		Click("Skill6");
+		Assert.DoesNotContain("Exception", Printed(() => Click("Skill6")));
 		Assert.Equal(3.5f, Find("Warrior").GetComponent<HeroBehavior>().moveTimerCap);
 		Assert.Equal(2f, Find("Healer").GetComponent<Animator>().speed);
 		Wait(9.5f);
 		Assert.Equal(3, imp.attackCount);
 		Assert.False(imp.isDisappearing);
 		Assert.True(GameManager.monsterParading);
-		Wait(6.5f);
+		Assert.DoesNotContain("Exception", Printed(() => Wait(6.5f)));
 		Assert.False(GameManager.monsterParading);
 		Assert.Equal(7f, Find("Warrior").GetComponent<HeroBehavior>().moveTimerCap);
 		Assert.True(Enumerable.Range(0, 20).Count(each => Hit(100, 0f) >= 190) <= 2);

@@ -39,6 +39,7 @@ public class StageTests : Play {
 		Game.PlayerAttackCalculation(1, -1f, 1);
 		Wait(6f);
 		Assert.False(GameManager.onGoing);
+		Game.PlayerAttackCalculation(1, -1f, 1);
 		Assert.Equal("Stage 100 - Wave 10", TextOf("StageText"));
 		Wait(2f);
 		Assert.Equal("Stage 101 - Wave 1", TextOf("StageText"));

@@ -31,10 +31,10 @@ public class UpgradeTests : Play {
 		Click("GrimoireATK");
 		Assert.Equal(21, DB.grimoireATK);
 		Assert.Equal((long)(21 * 3.4f), DB.monsterdatabase[13].charaATK);
-		Assert.Equal("Lv.1  Imp ATK 21  0 G", TextOf("MonsterRow1"));
+		Assert.Equal("Lv.1  Imp ATK 21  50 G", TextOf("MonsterRow1"));
 		Click("MonsterATK1");
 		Assert.Equal("Lv.2  Imp ATK 21  105 G", TextOf("MonsterRow1"));
-		Assert.Equal(100000 - 50 - 100, Game.gold);
+		Assert.Equal(100000 - 50 - 100 - 50, Game.gold);
 		Game.GetGem(5);
 		Click("Boost7");
 		Assert.Equal("Lv.2  HP 31  104 G", TextOf("SummonerHPRow"));
@@ -78,6 +78,7 @@ public class UpgradeTests : Play {
 			PlayerPrefs.SetInt("HERO" + i, 1);
 		}
 		PlayerPrefs.SetString("Gold", "1000");
+		PlayerPrefs.SetInt("Gem", 3);
 		Launch();
 		Assert.True(Find("Warrior").activeSelf);
 		Assert.False(Find("Hunter").activeSelf);
@@ -94,6 +95,8 @@ public class UpgradeTests : Play {
 		Click("HeroUp3");
 		Assert.Equal(2, Find("Warrior").GetComponent<HeroBehavior>().lv);
 		Assert.Equal(147, Find("Warrior").GetComponent<HeroBehavior>().atkValue);
+		Click("Boost2");
+		Assert.Equal(176, Find("Warrior").GetComponent<HeroBehavior>().atkValue);
 	}
 
 }

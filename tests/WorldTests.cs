@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -7,56 +5,48 @@ using Xunit;
 
 public class WorldTests : Play {
 
-	static string Printed (Action action) {
-		TextWriter console = Console.Out;
-		StringWriter printed = new StringWriter();
-		Console.SetOut(printed);
-		try {
-			action();
-		} finally {
-			Console.SetOut(console);
-		}
-		return printed.ToString();
+	// Calls the merchant and waits until it stands, then presses its present.
+	static void Present () {
+		Click("DebugMerchant");
+		Wait(7.5f);
+		Click("Present");
 	}
 
 	[Fact]
 	public void TheMerchantWalksInGivesItsPresentsInTurnAndLeaves () {
-		PlayerPrefs.SetInt("PRESENT", 1);
 		Launch();
 		Click("Debug");
-		Click("DebugMerchant");
-		Wait(7.5f);
-		Click("Present");
+		Present();
 		Assert.InRange(Game.gold, 95, 105);
-		Assert.Equal(2, PlayerPrefs.GetInt("PRESENT"));
+		Assert.Equal(1, PlayerPrefs.GetInt("PRESENT"));
 		Assert.False(Find("Present").activeSelf);
 		Wait(7f);
-		Click("DebugMerchant");
-		Wait(7.5f);
-		Click("Present");
+		Present();
+		long gold = Game.gold;
+		Click("PresentGoldOK");
+		Assert.Equal(gold, Game.gold);
+		Assert.False(Find("PresentGoldPanel").activeSelf);
+		Assert.True(Find("Notice").activeSelf);
+		Wait(7f);
+		Assert.False(Find("Notice").activeSelf);
+		Present();
 		Assert.Equal(1, Game.gem);
+		Wait(7f);
+		Present();
+		Click("PresentGemCancel");
+		Assert.False(Find("PresentGemPanel").activeSelf);
+		Assert.Equal(1, Game.gem);
+		Wait(7f);
+		Present();
+		Assert.Contains("Auto Summon", Texts());
+		Assert.True(Game.autoSummonFlag);
+		Assert.Equal(0, PlayerPrefs.GetInt("PRESENT"));
 		Wait(7f);
 		Click("DebugMerchant");
 		Wait(7.5f);
 		Assert.True(Find("Present").activeSelf);
 		Wait(15.5f);
 		Assert.False(Find("Present").activeSelf);
-	}
-
-	[Fact]
-	public void VideoPresentsGrantNothingOfflineAndShowTheNotice () {
-		Launch();
-		Game.uiManager.DisplayPresentPanelGold();
-		Click("PresentGoldOK");
-		Assert.Equal(0, Game.gold);
-		Assert.False(Find("PresentGoldPanel").activeSelf);
-		Assert.True(Find("Notice").activeSelf);
-		Wait(2.5f);
-		Assert.False(Find("Notice").activeSelf);
-		Game.uiManager.DisplayPresentPanelGem();
-		Click("PresentGemOK");
-		Assert.Equal(0, Game.gem);
-		Assert.True(Find("Notice").activeSelf);
 	}
 
 	[Fact]
@@ -156,11 +146,15 @@ public class WorldTests : Play {
 
 	[Fact]
 	public void RetryLoadsMainAnewAndTitleAnEmptyScene () {
+		PlayerPrefs.SetInt("SummonerSKILL5", 1);
 		EnterBossWave(4);
-		Wait(30f);
+		Click("RefreshSkills");
+		Click("Skill5");
+		Game.EnemyAttackCalculation(1000, 100f, 1);
 		GameManager before = Game;
 		Click("Retry");
 		Assert.NotSame(before, Game);
+		Assert.False(GameManager.monsterParading);
 		Assert.False(Find("GameOverPanel").activeSelf);
 		Assert.Equal("Stage 4 - Wave 9", TextOf("StageText"));
 		Assert.Equal("20 / 20", TextOf("HPText"));
