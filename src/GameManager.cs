@@ -970,13 +970,14 @@ public class GameManager : MonoBehaviour {
 
     /// <summary>
     /// Walks the monster list from newest to oldest and enchants the first monster not yet
-    /// enchanted. It stops at index -1, enchanting nobody, if every monster is enchanted.
+    /// enchanted. It stops at index -1, enchanting nobody, if every monster is enchanted or none
+    /// is on the field.
     /// </summary>
     public void PlayerSkillEnchant(int value)
     {
         bool targetSolid = false;
         int count = monsterList.Count - 1;
-        while (!targetSolid)
+        while (!targetSolid && count >= 0)
         {
             if (!monsterList[count].monsStatus.isEnchant)
             {
@@ -1007,7 +1008,7 @@ public class GameManager : MonoBehaviour {
     {
         bool targetSolid = false;
         int count = monsterList.Count - 1;
-        while (!targetSolid)
+        while (!targetSolid && count >= 0)
         {
             if (!monsterList[count].monsStatus.isWarCried)
             {
