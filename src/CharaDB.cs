@@ -1083,19 +1083,16 @@ public class CharaDB : MonoBehaviour {
 		string cName = string.Empty;
 		int sValue = 0;
 		long HP = 0;
-		long speed = 0;
-		float oY = 0;
+		long atk = 0;
+		float speed = 0;
 		long gold = 0;
 		
-		// set enemy hp and speed value
+		// set enemy hp and atk value
 		double formulaHP = 100 * System.Math.Pow(1.12, stage - 1) + (stage - 1) * 100;
-		long baseHP = 0;
-		double formulaSpeed = 1 * System.Math.Pow(1.12, stage - 1) + (stage - 1) * 1;
-		long baseSpeed = 0;
-		float baseoY = 4f;
+		double formulaATK = 1 * System.Math.Pow(1.12, stage - 1) + (stage - 1) * 1;
+		float baseSpeed = 4f;
 		
 		double formulaGold = 10 * System.Math.Pow(1.19, stage - 1) + (stage - 1) * 10;
-		long baseGold = 0;
 		
 		// Stage is split into a digit within its block of ten and a block index: stage 37 gives
 		// inStage 7 and inMagnitude 3, so ids come from enemy rows 31 to 40. The block index wraps
@@ -1105,8 +1102,8 @@ public class CharaDB : MonoBehaviour {
 		inMagnitude %= 10;
 		
 		int multiHP = 1;
-		int multiSpeed = 1;
-		float multioY = 1f;
+		int multiATK = 1;
+		float multiSpeed = 1f;
 		int multiGold = 1;
 		
 		// Stage 100 (and every multiple of 100) yields 0 for both digits; forcing the block index
@@ -1122,8 +1119,8 @@ public class CharaDB : MonoBehaviour {
 		if(wave == 10) {
 		
 			multiHP = 10;
-			multiSpeed = 1;
-			multioY = 1f;
+			multiATK = 1;
+			multiSpeed = 1f;
 			multiGold = 10;
 			type = 1;	// nomal boss
 			
@@ -1135,8 +1132,8 @@ public class CharaDB : MonoBehaviour {
 				// BossID is given stage % 100, so stage 100 passes 0 and stage 105 passes 5.
 				id = BossID(stage % 100);
 				multiHP = 20;
-				multiSpeed = 1;
-				multioY = 1f;
+				multiATK = 1;
+				multiSpeed = 1f;
 				multiGold = 30;
 				type = 3;
 			
@@ -1144,8 +1141,8 @@ public class CharaDB : MonoBehaviour {
 			
 				id = BossID(stage % 100);
 				multiHP = 20;
-				multiSpeed = 1;
-				multioY = 1f;
+				multiATK = 1;
+				multiSpeed = 1f;
 				multiGold = 30;
 				type = 2;
 			
@@ -1173,8 +1170,8 @@ public class CharaDB : MonoBehaviour {
 			// it is scaled: at stage 2, formulaHP is 212, which becomes 2120 with the x10
 			// multiplier.
 			HP = (long)formulaHP * multiHP;
-			speed = (long)formulaSpeed * multiSpeed;
-			oY = baseoY * multioY;
+			atk = (long)formulaATK * multiATK;
+			speed = baseSpeed * multiSpeed;
 			gold = (long)formulaGold * multiGold;
 	
 		}else if(gameManager.chestFlag == true) {
@@ -1183,8 +1180,8 @@ public class CharaDB : MonoBehaviour {
 			sValue = stage;
 			cName = enemydatabase[id].charaName;
 			HP = (long)formulaHP * 3;
-			speed = 0;
-			oY = 9999f;
+			atk = 0;
+			speed = 9999f;
 			// The chest has three times the HP of a normal enemy at this stage and pays twenty
 			// times its gold. Its ATK is zero and 9999 s pass between its attacks, so it never
 			// strikes.
@@ -1240,13 +1237,13 @@ public class CharaDB : MonoBehaviour {
 			sValue = stage;
 			cName = enemydatabase[id].charaName;
 			HP = (long)formulaHP;
-			speed = (long)formulaSpeed;
-			oY = 9999f;
+			atk = (long)formulaATK;
+			speed = 9999f;
 			gold = (long)formulaGold;
 		
 		}
 		
-		newEnemy = new Enemy(id, cName, sValue, HP, speed, oY, gold);
+		newEnemy = new Enemy(id, cName, sValue, HP, atk, speed, gold);
 		newEnemy.charaType = type;
 		return newEnemy;
 		
