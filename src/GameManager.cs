@@ -1452,22 +1452,22 @@ public class GameManager : MonoBehaviour {
         floatingText.GetComponent<FloatingText>().DisplayText(damageValue, 40f);
     }
 
-    private void ShowSummonerHealHPText(string damageValue)
+    private void ShowSummonerHealHPText(string healValue)
     {
         GameObject floatingText = Instantiate(healHPTextObj, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
         floatingText.transform.SetParent(summonerCanvas.transform);
         floatingText.transform.localPosition = new Vector3(0f, 0f, 0f);
         floatingText.transform.localScale = new Vector3(1f, 1f, 1f);
-        floatingText.GetComponent<FloatingText>().DisplayText("+" + damageValue, 40f);
+        floatingText.GetComponent<FloatingText>().DisplayText("+" + healValue, 40f);
     }
 
-    private void ShowSummonerHealMPText(string damageValue)
+    private void ShowSummonerHealMPText(string healValue)
     {
         GameObject floatingText = Instantiate(healMPTextObj, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
         floatingText.transform.SetParent(summonerCanvas.transform);
         floatingText.transform.localPosition = new Vector3(0f, 0f, 0f);
         floatingText.transform.localScale = new Vector3(1f, 1f, 1f);
-        floatingText.GetComponent<FloatingText>().DisplayText("+" + damageValue, 40f);
+        floatingText.GetComponent<FloatingText>().DisplayText("+" + healValue, 40f);
     }
 
     public void DisappearGoblin()
@@ -1525,14 +1525,14 @@ public class GameManager : MonoBehaviour {
         }
 
         GameObject[] followers = GameObject.FindGameObjectsWithTag("Followers");
-        foreach (GameObject cloud in followers)
+        foreach (GameObject follower in followers)
         {
-            cloud.GetComponent<SpriteRenderer>().DOColor(characterNightColor, nightChangeSpeed);
+            follower.GetComponent<SpriteRenderer>().DOColor(characterNightColor, nightChangeSpeed);
         }
 
         GameObject[] heroes = GameObject.FindGameObjectsWithTag("Heroes");
-        foreach (GameObject cloud in heroes) {
-            cloud.GetComponent<SpriteRenderer>().DOColor(characterNightColor, nightChangeSpeed);
+        foreach (GameObject hero in heroes) {
+            hero.GetComponent<SpriteRenderer>().DOColor(characterNightColor, nightChangeSpeed);
         }
 
     }
@@ -1585,14 +1585,14 @@ public class GameManager : MonoBehaviour {
         }
 
         GameObject[] followers = GameObject.FindGameObjectsWithTag("Followers");
-        foreach (GameObject cloud in followers)
+        foreach (GameObject follower in followers)
         {
-            cloud.GetComponent<SpriteRenderer>().DOColor(defaultColor, nightChangeSpeed);
+            follower.GetComponent<SpriteRenderer>().DOColor(defaultColor, nightChangeSpeed);
         }
 
         GameObject[] heroes = GameObject.FindGameObjectsWithTag("Heroes");
-        foreach (GameObject cloud in heroes) {
-            cloud.GetComponent<SpriteRenderer>().DOColor(defaultColor, nightChangeSpeed);
+        foreach (GameObject hero in heroes) {
+            hero.GetComponent<SpriteRenderer>().DOColor(defaultColor, nightChangeSpeed);
         }
     }
 
@@ -1649,7 +1649,7 @@ public class GameManager : MonoBehaviour {
         for (int i = 0; i <= 2; i++)
         {
             GameObject obj = Instantiate(golemMons[i], golemMonsPos[i], Quaternion.identity) as GameObject;
-            obj.transform.DOScaleY(1.02f, 1.5f).SetLoops(-1, LoopType.Yoyo); ;
+            obj.transform.DOScaleY(1.02f, 1.5f).SetLoops(-1, LoopType.Yoyo);
             if (nightFlag == true)
             {
                 obj.GetComponent<SpriteRenderer>().DOColor(characterNightColor, 0);

@@ -102,10 +102,9 @@ public class OrcBehavior : MonoBehaviour {
 
 	private void Attack () {
 
-		// Despite its name this holds the attack total, base plus enchant plus boost.
-		long allyCount = monsterStatus.atk + monsterStatus.enchantedATK + boostedATK;
+		long orcAttack = monsterStatus.atk + monsterStatus.enchantedATK + boostedATK;
 
-		monsterStatus.gameManager.PlayerAttackCalculation(allyCount, monsterStatus.critRate, monsterStatus.lv);
+		monsterStatus.gameManager.PlayerAttackCalculation(orcAttack, monsterStatus.critRate, monsterStatus.lv);
 
 		skill2Count++;
 
