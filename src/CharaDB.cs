@@ -719,38 +719,38 @@ public class CharaDB : MonoBehaviour {
 		switch(id) {
 		
 			case 1:
-				double formula5_1 = 1 * System.Math.Pow(1.1, (lv - 1)) + (lv - 1) * 1;
-				status = (long)formula5_1;
-				double formula5_2 = (10 * System.Math.Pow(1.2, (lv - 1)) + (lv - 1) * 10) * 15;
-				gold = (long)formula5_2;
-				break;
-				
-			case 2:
 				double formula1_1 = 1 * System.Math.Pow(1.1, (lv - 1)) + (lv - 1) * 1;
-				status = (long)(formula1_1);
-				double formula1_2 = (10 * System.Math.Pow(1.2, (lv - 1)) + (lv - 1) * 10) * 20;
+				status = (long)formula1_1;
+				double formula1_2 = (10 * System.Math.Pow(1.2, (lv - 1)) + (lv - 1) * 10) * 15;
 				gold = (long)formula1_2;
 				break;
 				
-			case 3:
-				double formula2_1 = 10 * System.Math.Pow(1.1, (lv - 1)) + (lv - 1) * 10;
-				status = ((long)formula2_1) * 7;
-				double formula2_2 = (10 * System.Math.Pow(1.2, (lv - 1)) + (lv - 1) * 10) * 15;
+			case 2:
+				double formula2_1 = 1 * System.Math.Pow(1.1, (lv - 1)) + (lv - 1) * 1;
+				status = (long)(formula2_1);
+				double formula2_2 = (10 * System.Math.Pow(1.2, (lv - 1)) + (lv - 1) * 10) * 20;
 				gold = (long)formula2_2;
 				break;
-			
-			case 4:
+				
+			case 3:
 				double formula3_1 = 10 * System.Math.Pow(1.1, (lv - 1)) + (lv - 1) * 10;
-				status = ((long)formula3_1) * 5;
+				status = ((long)formula3_1) * 7;
 				double formula3_2 = (10 * System.Math.Pow(1.2, (lv - 1)) + (lv - 1) * 10) * 15;
 				gold = (long)formula3_2;
 				break;
-				
-			case 5:
+			
+			case 4:
 				double formula4_1 = 10 * System.Math.Pow(1.1, (lv - 1)) + (lv - 1) * 10;
-				status = ((long)formula4_1) * 6;
+				status = ((long)formula4_1) * 5;
 				double formula4_2 = (10 * System.Math.Pow(1.2, (lv - 1)) + (lv - 1) * 10) * 15;
 				gold = (long)formula4_2;
+				break;
+				
+			case 5:
+				double formula5_1 = 10 * System.Math.Pow(1.1, (lv - 1)) + (lv - 1) * 10;
+				status = ((long)formula5_1) * 6;
+				double formula5_2 = (10 * System.Math.Pow(1.2, (lv - 1)) + (lv - 1) * 10) * 15;
+				gold = (long)formula5_2;
 				break;
 			
 			case 6:
