@@ -576,15 +576,14 @@ public class GameManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Spawns one random unlocked monster at one of the 32 slots built by ListSummonPosition. The
-    /// slot index from Random.Range(0, 32) is 0..31, so it must stay equal to monsterPosList.Count
-    /// (2 passes × 4 × 4). A small random X offset keeps stacked monsters from overlapping exactly.
+    /// Spawns one random unlocked monster at one of the 32 slots built by ListSummonPosition. A
+    /// small random X offset keeps stacked monsters from overlapping exactly.
     /// </summary>
     private void SummonMonster()
     {
         int positionID = 0;
         // Uniform over all 32 slots. Occupancy (isActive) is not checked here.
-        positionID = UnityEngine.Random.Range(0, 32);
+        positionID = UnityEngine.Random.Range(0, monsterPosList.Count);
         float randX = UnityEngine.Random.Range(-0.02f, 0.02f);
         Vector3 position = new Vector3(monsterPosList[positionID].position.x + randX, monsterPosList[positionID].position.y, monsterPosList[positionID].position.z);
 
